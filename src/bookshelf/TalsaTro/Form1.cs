@@ -579,6 +579,7 @@ namespace TalsaTro
             this.lastModifiedToolStripMenuItem1.Name = "lastModifiedToolStripMenuItem1";
             this.lastModifiedToolStripMenuItem1.Size = new System.Drawing.Size(146, 22);
             this.lastModifiedToolStripMenuItem1.Text = "Last Modified";
+            this.lastModifiedToolStripMenuItem1.Click += new System.EventHandler(this.lastModifiedToolStripMenuItem_Click);
             // 
             // iSBN10ToolStripMenuItem1
             // 
@@ -3101,8 +3102,8 @@ namespace TalsaTro
             ss.Label2Text = "Title ends with:";
             ss.Label3Text = "Title contains:";
             ss.SearchType = 0;
-            ss.ShowDialog();
             ss.AssignPropName();
+            ss.ShowDialog();
         }
 
         private void authorToolStripMenuItem_Click(object sender, EventArgs e)
@@ -3127,8 +3128,8 @@ namespace TalsaTro
             ss.Label2Text = "Publisher name ends with:";
             ss.Label3Text = "Publisher name contains:";
             ss.SearchType = 2;
-            ss.ShowDialog();
             ss.AssignPropName();
+            ss.ShowDialog();
         }
 
         private void genreToolStripMenuItem_Click(object sender, EventArgs e)
@@ -3151,7 +3152,7 @@ namespace TalsaTro
         {
             SearchByString ss = new SearchByString();
             ss.MainFrame = this;
-            ss.Text = "Search By ISBN";
+            ss.Text = "Search By Language";
             ss.Label1Text = "Language is:";
             ss.SearchType = 4;
             ss.IsLanguageDialog();        
