@@ -64,22 +64,55 @@ namespace TalsaTro.Tests
             Assert.Equal(file, f.CurrentCollection.Path);
         }
 
+        // the icon views draw the book's cover with its title; details draws each column's text
         [Fact]
-        public void TheThreeViewsDrawCoversTitlesAndRatings()
+        public void TheThreeViewsDrawCoversAndTitles()
         {
-            Form1 f = Ui.Open(Books.Create(Ui.TempDir(), 30));
-            f.Show();
-            foreach (string item in new[] { "smallIconsToolStripMenuItem1", "detailsToolStripMenuItem1", "largeIconsToolStripMenuItem" })
+            string file = Books.Create(Ui.TempDir(), 3);
+            Collection coll = Collection.CheckDatabaseAccess(file);
+            Book red = new Book();
+            red.Title = "AAA Red";
+            using (System.Drawing.Bitmap cover = new System.Drawing.Bitmap(30, 40))
+            using (MemoryStream ms = new MemoryStream())
             {
-                Ui.Get<ToolStripMenuItem>(f, item).PerformClick();
-                Application.DoEvents();
-                using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(Shelf(f).Width, Shelf(f).Height))
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(cover)) { g.Clear(System.Drawing.Color.Red); }
+                cover.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                red.Cover = ms.ToArray();
+            }
+            coll.NewBook = red;
+            coll.InitMandatory();
+            coll.AddNewBookToDatabase(1);
+            Form1 f = Ui.Open(file);
+            ListViewItem item = Shelf(f).Items[0];
+            Assert.Equal("AAA Red", item.ImageKey);
+            foreach (string view in new[] { "largeIconsToolStripMenuItem", "smallIconsToolStripMenuItem1", "detailsToolStripMenuItem1" })
+            {
+                Ui.Get<ToolStripMenuItem>(f, view).PerformClick();
+                using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(200, 180))
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp))
                 {
-                    Shelf(f).DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, bmp.Width, bmp.Height));
+                    System.Drawing.Rectangle bounds = new System.Drawing.Rectangle(0, 0, 200, 180);
+                    if (Shelf(f).View == View.Details)
+                    {
+                        Ui.Call(f, "listView1_DrawSubItem", null, new DrawListViewSubItemEventArgs(g, bounds, item, item.SubItems[0], 0, 0,
+                            Shelf(f).Columns[0], ListViewItemStates.Default));
+                    }
+                    else
+                    {
+                        Ui.Call(f, "listView1_DrawItem", null, new DrawListViewItemEventArgs(g, item, bounds, 0, ListViewItemStates.Default));
+                        Assert.Contains(Pixels(bmp), c => c.R > 200 && c.G < 50 && c.B < 50);
+                    }
+                    Assert.Contains(Pixels(bmp), c => c.R < 100 && c.G < 100 && c.B < 100);
                 }
             }
-            Assert.Equal(View.LargeIcon, Shelf(f).View);
-            f.Close();
+            Assert.Equal(View.Details, Shelf(f).View);
+        }
+
+        static IEnumerable<System.Drawing.Color> Pixels(System.Drawing.Bitmap bmp)
+        {
+            for (int x = 0; x < bmp.Width; x += 2)
+                for (int y = 0; y < bmp.Height; y += 2)
+                    yield return bmp.GetPixel(x, y);
         }
 
         // each of the 11 sort fields, ascending then descending, from the View menu; then from a column header
