@@ -37,6 +37,7 @@ namespace TalsaTro.Tests
         public static List<string> Answering(Action action, Func<Form, bool> answer = null)
         {
             List<string> seen = new List<string>();
+            Exception failure = null;
             HashSet<Form> before = new HashSet<Form>();
             foreach (Form f in Application.OpenForms) { before.Add(f); }
             Timer timer = new Timer();
@@ -48,11 +49,18 @@ namespace TalsaTro.Tests
                     if (before.Contains(f) || !f.Visible || !f.Modal) { continue; }
                     before.Add(f);
                     seen.Add(f.GetType().Name == "MessageBoxForm" ? MessageText(f) : f.Text);
-                    if (answer == null || answer(f)) { f.Close(); }
+                    Form open = f;
+                    // answered from the message loop, so that the timer goes on ticking for what the answer opens
+                    f.BeginInvoke((MethodInvoker)delegate
+                    {
+                        try { if (answer == null || answer(open)) { open.Close(); } }
+                        catch (Exception e) { failure = failure ?? e; open.Close(); }
+                    });
                 }
             };
             timer.Start();
             try { action(); } finally { timer.Stop(); timer.Dispose(); }
+            if (failure != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw(); }
             return seen;
         }
 
@@ -70,6 +78,7 @@ namespace TalsaTro.Tests
         public static Form1 Open(string file)
         {
             Form1 form = new Form1();
+            form.Show();
             Get<OpenFileDialog>(form, "openFileDialog2").FileName = file;
             Call(form, "openFileDialog2_FileOk", null, new System.ComponentModel.CancelEventArgs());
             return form;
