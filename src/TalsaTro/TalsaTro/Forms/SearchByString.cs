@@ -102,9 +102,10 @@ namespace TalsaTro
             {
                 labels[i].Text = labelTexts[i] ?? "";
                 radios[i].Text = radioTexts[i] ?? "";
-                labels[i].Visible = !isRating && labels[i].Text.Length > 0;
+                bool hasLabel = !isRating && labels[i].Text.Length > 0;
+                labels[i].Visible = hasLabel;
                 radios[i].Visible = isRating;
-                boxes[i].Visible = isRating ? (i == 0) : labels[i].Visible;
+                boxes[i].Visible = isRating ? (i == 0) : hasLabel;
             }
         }
 
@@ -198,7 +199,7 @@ namespace TalsaTro
                 for (int i = 0; i < 3; i++)
                 {
                     String value = Module1.ct(boxes[i].Text);
-                    if (boxes[i].Visible && value.Length > 0)
+                    if (value.Length > 0)
                     {
                         bool isText = (this.SearchType <= 2);
                         list.Add(NewCriterion(field, isText ? TextComparisons[i] : "is", value));
