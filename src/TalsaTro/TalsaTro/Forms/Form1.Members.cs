@@ -8,7 +8,7 @@ namespace TalsaTro
     // The members of Form1 that its first part calls and does not hold.
     public partial class Form1
     {
-        public const String DefaultCollectionFile = "TalsaTro.db";
+        private const String DefaultCollectionFile = "TalsaTro.db";
 
         // opens the default collection in the documents folder, made on first start; false when it cannot
         private bool GetDefaultCollection()
