@@ -109,7 +109,7 @@ namespace TalsaTro.Tests
             });
             Assert.Equal(new[] { "Deleting Book" }, asked);
             Assert.Equal("50", f.TotBooks);
-            Assert.Equal("3", Ui.Get<ToolStripLabel>(f, "toolStripLabel11").Text);
+            Assert.Equal("2", Ui.Get<ToolStripLabel>(f, "toolStripLabel11").Text);
             Assert.Null(Find(f, "Book 00"));
             Assert.Null(Find(f, "Book 02"));
             Assert.NotNull(Find(f, "Book 01"));

@@ -1954,7 +1954,7 @@ namespace TalsaTro
                     // init page navigation with firs value of books x page
                     this.toolStripLabel9.Text = "1";
                     long booksxPage = Convert.ToInt32((string)this.toolStripComboBox5.ComboBox.SelectedItem);
-                    long nPages = (Convert.ToInt64(this.toolStripLabel3.Text) / booksxPage);
+                    long nPages = ((Convert.ToInt64(this.toolStripLabel3.Text) - 1) / booksxPage);
                     nPages += 1;
                     this.toolStripLabel11.Text = nPages.ToString();
                     this.toolStripButton10.Enabled = false;
@@ -2066,7 +2066,7 @@ namespace TalsaTro
                     // update bottom toolbar
                     this.toolStripLabel3.Text = this.CurrentCollection.TotBooks.ToString();
                     long booksxPage = Convert.ToInt32((string)this.toolStripComboBox5.ComboBox.SelectedItem);
-                    long nPages = (Convert.ToInt64(this.toolStripLabel3.Text) / booksxPage);
+                    long nPages = ((Convert.ToInt64(this.toolStripLabel3.Text) - 1) / booksxPage);
                     nPages += 1;
                     this.toolStripLabel11.Text = nPages.ToString();
                     if (Convert.ToInt64(this.toolStripLabel11.Text) > 1)
@@ -2272,7 +2272,7 @@ namespace TalsaTro
                         this._currentCollection.UpdateSetValues();
                         this.toolStripLabel3.Text = this.CurrentCollection.TotBooks.ToString();
                         long booksxPage = Convert.ToInt32((string)this.toolStripComboBox5.ComboBox.SelectedItem);
-                        long nPages = (Convert.ToInt64(this.toolStripLabel3.Text) / booksxPage);
+                        long nPages = ((Convert.ToInt64(this.toolStripLabel3.Text) - 1) / booksxPage);
                         nPages += 1;
                         this.toolStripLabel11.Text = nPages.ToString();
                         if (Convert.ToInt64(this.toolStripLabel9.Text) > Convert.ToInt64(this.toolStripLabel11.Text))
@@ -2627,7 +2627,7 @@ namespace TalsaTro
                 // init page navigation with firs value of books x page
                 this.toolStripLabel9.Text = "1";
                 long booksxPage = Convert.ToInt32((string)this.toolStripComboBox5.ComboBox.SelectedItem);
-                long nPages = (Convert.ToInt64(this.toolStripLabel3.Text) / booksxPage);
+                long nPages = ((Convert.ToInt64(this.toolStripLabel3.Text) - 1) / booksxPage);
                 nPages += 1;
                 this.toolStripLabel11.Text = nPages.ToString();
                 this.toolStripButton10.Enabled = false;
@@ -3668,7 +3668,7 @@ namespace TalsaTro
                 // when reset, go back to first page
                 this.toolStripLabel9.Text = "1";
                 long booksxPage = Convert.ToInt32((string)this.toolStripComboBox5.ComboBox.SelectedItem);
-                long nPages = this.CurrentCollection.TotBooks / booksxPage;
+                long nPages = (this.CurrentCollection.TotBooks - 1) / booksxPage;
                 nPages += 1;
                 this.toolStripLabel11.Text = nPages.ToString();
                 // reset booksxpage and offset
