@@ -391,21 +391,16 @@ namespace TalsaTro
             return Convert.ToInt64(Scalar(conn, "SELECT last_insert_rowid()"));
         }
 
-        // adds NewBook; its id as text, "-1" when it fails
+        // adds NewBook; its id as text, "-1" when it fails (the caller reads its page again, in its sortcol order)
         public String AddNewBookToDatabase(int sortcol)
         {
             try
             {
-                long id;
                 using (SQLiteConnection conn = this.OpenConnection())
                 {
-                    id = this.InsertBook(conn, this.NewBook);
+                    this.NewBook.Id = this.InsertBook(conn, this.NewBook);
                 }
-                this.NewBook.Id = id;
-                if (this.UpdateSetValues() && this.GetBookCollection(sortcol, false))
-                {
-                    return id.ToString();
-                }
+                return this.NewBook.Id.ToString();
             }
             catch (Exception e)
             {
@@ -474,23 +469,15 @@ namespace TalsaTro
             }
         }
 
-        // 10 when deleted; after the last one of a selection the page is read again
+        // 10 when deleted (after the last one of a selection the caller reads its page again, in its sortcol order)
         public int DeleteBookFromDatabase(long id, int sortcol, bool lastOne)
         {
             try
             {
                 using (SQLiteConnection conn = this.OpenConnection())
                 {
-                    if (Execute(conn, "DELETE FROM books WHERE id = @p0", id) != 1)
-                    {
-                        return 0;
-                    }
+                    return Execute(conn, "DELETE FROM books WHERE id = @p0", id) == 1 ? 10 : 0;
                 }
-                if (lastOne && !(this.UpdateSetValues() && this.GetBookCollection(sortcol, false)))
-                {
-                    return 0;
-                }
-                return 10;
             }
             catch (Exception e)
             {
@@ -564,7 +551,8 @@ namespace TalsaTro
             }
         }
 
-        // CST text: a header line, then a book a line, its fields (CstFields) separated by tabs, lists joined with "; "
+        // CST text: a header line, then a book a line, its fields (CstFields) separated by tabs, lists joined with "; ";
+        // true when books were added (the caller reads its page again, in its sortcol order)
         public bool ImportBooksToCollection(String file, int sortcol)
         {
             List<String> refused = new List<String>();
@@ -612,7 +600,7 @@ namespace TalsaTro
             {
                 MessageBox.Show(String.Format("{0} book(s) imported.\nThese lines could not be read: {1}", added, String.Join(", ", refused.ToArray())));
             }
-            return added > 0 && this.UpdateSetValues() && this.GetBookCollection(sortcol, false);
+            return added > 0;
         }
 
         private static List<String> SplitNames(String text)
