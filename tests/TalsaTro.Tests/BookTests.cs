@@ -12,11 +12,7 @@ namespace TalsaTro.Tests
     {
         static DBListView Shelf(Form1 f) { return f.getBookshelf(); }
 
-        static ListViewItem Find(Form1 f, string title)
-        {
-            foreach (ListViewItem item in Shelf(f).Items) { if (item.ImageKey == title) return item; }
-            return null;
-        }
+        static ListViewItem Find(Form1 f, string title) { return Ui.Find(f, title); }
 
         static void Check(EditBooks eb, string list, string name)
         {

@@ -75,6 +75,13 @@ namespace TalsaTro.Tests
             return fi != null ? (string)fi.GetValue(f) : f.Text;
         }
 
+        // the bookshelf's item of the book with that title; null when it is not shown
+        public static ListViewItem Find(Form1 f, string title)
+        {
+            foreach (ListViewItem item in f.getBookshelf().Items) { if (item.ImageKey == title) return item; }
+            return null;
+        }
+
         public static Form1 Open(string file)
         {
             Form1 form = new Form1();

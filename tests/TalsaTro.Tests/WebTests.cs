@@ -85,8 +85,7 @@ namespace TalsaTro.Tests
                 "Pride and Prejudice was added to the collection" }, said);
             Assert.Equal(15, coversShown);
             Assert.Equal(5, secondPage);
-            ListViewItem item = null;
-            foreach (ListViewItem i in f.getBookshelf().Items) { if (i.ImageKey == "Pride and Prejudice") item = i; }
+            ListViewItem item = Ui.Find(f, "Pride and Prejudice");
             Assert.Equal("Austen, Jane", item.SubItems[1].Tag);
             Assert.Equal("Fiction, Romance", item.SubItems[4].Tag);
             Assert.Equal("Penguin Classics", item.SubItems[5].Tag);
