@@ -68,6 +68,7 @@ namespace TalsaTro.Tests
         {
             Form1 f = Ui.Open(Books.Create(Ui.TempDir(), 3));
             Shelf(f).Items[1].Selected = true;
+            bool openAfterRefusal = false;
             List<string> said = Ui.Answering(() => Ui.Call(f, "toolStripButton5_Click", null, EventArgs.Empty), form =>
             {
                 if (!(form is EditBooks)) { return true; }
@@ -76,13 +77,18 @@ namespace TalsaTro.Tests
                 Assert.Equal("Book 01", title.Text);
                 title.Text = "  ";
                 Ui.Get<Button>(form, "button1").PerformClick();
-                Assert.True(form.Visible);
-                title.Text = "Book 01 revised";
-                Ui.Get<ComboBox>(form, "comboBox3").SelectedIndex = 10;
-                Ui.Get<Button>(form, "button1").PerformClick();
+                // the rest runs once the dialog's own message loop has gone on after the refusal
+                form.BeginInvoke((MethodInvoker)delegate
+                {
+                    openAfterRefusal = form.Visible && title.Text == "  ";
+                    title.Text = "Book 01 revised";
+                    Ui.Get<ComboBox>(form, "comboBox3").SelectedIndex = 10;
+                    Ui.Get<Button>(form, "button1").PerformClick();
+                });
                 return false;
             });
             Assert.True(said.Exists(s => s.Contains("title")), string.Join("|", said));
+            Assert.True(openAfterRefusal);
             ListViewItem item = Find(f, "Book 01 revised");
             Assert.Equal("10", item.SubItems[2].Tag);
             Assert.StartsWith(DateTime.Now.ToString("yyyy-MM-dd"), (string)item.SubItems[10].Tag);

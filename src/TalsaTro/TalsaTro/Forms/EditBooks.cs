@@ -87,7 +87,6 @@ namespace TalsaTro
             this.openFileDialog1.FileOk += this.openFileDialog1_FileOk;
 
             this.button1 = new Button();
-            this.button1.DialogResult = DialogResult.OK;
             this.button1.Location = new Point(160, this.rowTop + 6);
             this.button1.Size = new Size(90, 23);
             this.button1.Text = "OK";
@@ -225,7 +224,6 @@ namespace TalsaTro
         {
             if (Module1.ct(this.textBox1.Text).Length == 0)
             {
-                this.DialogResult = DialogResult.None;
                 MessageBox.Show("Please type the title of the book");
                 return;
             }
@@ -257,6 +255,7 @@ namespace TalsaTro
             {
                 this.mainFrame.EditBookToView();
             }
+            this.DialogResult = DialogResult.OK;
         }
     }
 }
