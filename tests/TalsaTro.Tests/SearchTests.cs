@@ -112,8 +112,27 @@ namespace TalsaTro.Tests
                 Ui.Get<Button>(form, "button1").PerformClick();
                 Ui.Get<Button>(form, "button3").PerformClick();
             };
+            // Cancel puts none of its criteria in force: a refresh of the bookshelf shows every book
+            Search(f, "freeSearchToolStripMenuItem_Click", form =>
+            {
+                Ui.Get<TextBox>(form, "textBox1").Text = "Book 1";
+                Ui.Get<Button>(form, "button1").PerformClick();
+                Ui.Get<Button>(form, "button4").PerformClick();
+            });
+            Ui.Get<ToolStripMenuItem>(f, "authorToolStripMenuItem2").PerformClick();
+            Assert.Equal("30", f.TotBooks);
             Assert.Equal(new[] { "Book 10" }, Search(f, "freeSearchToolStripMenuItem_Click", free("and")));
             Assert.Equal(12, Search(f, "freeSearchToolStripMenuItem_Click", free("or")).Count);
+            // a text field compares as text, in the bookshelf's order
+            List<string> before = Search(f, "freeSearchToolStripMenuItem_Click", form =>
+            {
+                Ui.Get<ComboBox>(form, "comboBox2").SelectedItem = "less than";
+                Ui.Get<TextBox>(form, "textBox1").Text = "book 03";
+                Ui.Get<Button>(form, "button1").PerformClick();
+                Ui.Get<Button>(form, "button3").PerformClick();
+            });
+            before.Sort();
+            Assert.Equal(new[] { "Book 00", "Book 01", "Book 02" }, before);
         }
     }
 }

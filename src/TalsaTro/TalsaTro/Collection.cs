@@ -208,20 +208,29 @@ namespace TalsaTro
                 int p = values.Count;
                 int type = Array.IndexOf(GeneralFields, field);
                 String target = (type >= 0) ? "g.FullName" : "b." + field;
+                object value = fs.Value, value2 = fs.Value2;
+                String compared = target + " COLLATE NOCASE";
+                if (field == "rating")
+                {
+                    // the rating compares as a number, the other fields as text, in the bookshelf's order
+                    value = Convert.ToInt32(fs.Value);
+                    value2 = Convert.ToInt32(fs.Value2);
+                    compared = target;
+                }
                 switch (fs.Comparison)
                 {
                     case "less than":
-                        cond = target + " < @p" + p;
-                        values.Add(Convert.ToInt32(fs.Value));
+                        cond = compared + " < @p" + p;
+                        values.Add(value);
                         break;
                     case "greater than":
-                        cond = target + " > @p" + p;
-                        values.Add(Convert.ToInt32(fs.Value));
+                        cond = compared + " > @p" + p;
+                        values.Add(value);
                         break;
                     case "between":
-                        cond = target + " BETWEEN @p" + p + " AND @p" + (p + 1);
-                        values.Add(Convert.ToInt32(fs.Value));
-                        values.Add(Convert.ToInt32(fs.Value2));
+                        cond = compared + " BETWEEN @p" + p + " AND @p" + (p + 1);
+                        values.Add(value);
+                        values.Add(value2);
                         break;
                     case "is":
                         cond = target + " = @p" + p + " COLLATE NOCASE";

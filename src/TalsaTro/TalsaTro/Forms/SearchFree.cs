@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -17,6 +18,8 @@ namespace TalsaTro
         private TextBox textBox1, textBox2;
         private ListBox listBox1;
         private Button button1, button2, button3, button4;
+        // the criteria added so far, put in force by Search only
+        private List<Collection.FreeSearch> criteria = new List<Collection.FreeSearch>();
 
         public Form1 MainFrame { get; set; }
 
@@ -106,7 +109,7 @@ namespace TalsaTro
                 fs.Value = ((int)(v1 * 2)).ToString();
                 fs.Value2 = ((int)(v2 * 2)).ToString();
             }
-            this.MainFrame.CurrentCollection.FreeSearchList.Add(fs);
+            this.criteria.Add(fs);
             String text = this.comboBox1.SelectedItem + " " + fs.Comparison + " " + this.textBox1.Text;
             if (fs.Comparison == "between")
             {
@@ -123,12 +126,13 @@ namespace TalsaTro
             if (i >= 0)
             {
                 this.listBox1.Items.RemoveAt(i);
-                this.MainFrame.CurrentCollection.FreeSearchList.RemoveAt(i);
+                this.criteria.RemoveAt(i);
             }
         }
 
         private void button3_Click(object sender, EventArgs e)
         {
+            this.MainFrame.CurrentCollection.FreeSearchList.AddRange(this.criteria);
             this.MainFrame.ShowFirstPage();
         }
     }
