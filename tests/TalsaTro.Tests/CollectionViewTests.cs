@@ -184,6 +184,26 @@ namespace TalsaTro.Tests
             Assert.Equal(10, Shelf(f).Items.Count);
             Ui.Call(f, "listView1_KeyDown", null, new KeyEventArgs(Keys.Control | Keys.Down));
             Assert.Equal(50, Shelf(f).Items.Count);
+
+            // on the last page a sort leaves Next and Last off
+            Ui.Call(f, "toolStripButton13_Click", null, EventArgs.Empty);
+            Ui.Get<ToolStripMenuItem>(f, "authorToolStripMenuItem2").PerformClick();
+            Assert.False(Ui.Get<ToolStripButton>(f, "toolStripButton11").Enabled);
+            Assert.False(Ui.Get<ToolStripButton>(f, "toolStripButton13").Enabled);
+            // New Collection from page 2 shows page 1 of 1; importing the 60 books gives Last again
+            string txt = Path.Combine(Ui.TempDir(), "books.txt");
+            Ui.Get<SaveFileDialog>(f, "saveFileDialog2").FileName = txt;
+            Ui.Call(f, "saveFileDialog2_FileOk", null, new System.ComponentModel.CancelEventArgs());
+            Ui.Get<SaveFileDialog>(f, "saveFileDialog1").FileName = Path.Combine(Ui.TempDir(), "new.db");
+            Ui.Call(f, "saveFileDialog1_FileOk", null, new System.ComponentModel.CancelEventArgs());
+            Assert.Equal("1 of 1", Label(f, "toolStripLabel9") + " of " + Label(f, "toolStripLabel11"));
+            Assert.False(Ui.Get<ToolStripButton>(f, "toolStripButton12").Enabled);
+            Ui.Get<OpenFileDialog>(f, "openFileDialog3").FileName = txt;
+            Ui.Answering(() => Ui.Call(f, "openFileDialog3_FileOk", null, new System.ComponentModel.CancelEventArgs()));
+            Assert.True(Ui.Get<ToolStripButton>(f, "toolStripButton13").Enabled);
+            Ui.Call(f, "toolStripButton13_Click", null, EventArgs.Empty);
+            Assert.Equal("2 of 2", Label(f, "toolStripLabel9") + " of " + Label(f, "toolStripLabel11"));
+            Assert.Equal(10, Shelf(f).Items.Count);
         }
     }
 }

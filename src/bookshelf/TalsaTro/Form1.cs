@@ -2069,10 +2069,11 @@ namespace TalsaTro
                     long nPages = ((Convert.ToInt64(this.toolStripLabel3.Text) - 1) / booksxPage);
                     nPages += 1;
                     this.toolStripLabel11.Text = nPages.ToString();
-                    if (Convert.ToInt64(this.toolStripLabel11.Text) > 1)
+                    if (Convert.ToInt64(this.toolStripLabel9.Text) < Convert.ToInt64(this.toolStripLabel11.Text))
                         this.toolStripButton11.Enabled = true;
                     else
                         this.toolStripButton11.Enabled = false;
+                    this.toolStripButton13.Enabled = this.toolStripButton11.Enabled;
                 }
             }
         }
@@ -2599,6 +2600,7 @@ namespace TalsaTro
             {
                 this.listView1.Items.Clear();
                 this.InitBottomBar();
+                this.ShowFirstPage();
             }
         }
 
@@ -3437,7 +3439,7 @@ namespace TalsaTro
                     }
 
                     Point point = new Point(e.X, e.Y);
-                    Point screenPoint = this.PointToScreen(point);
+                    Point screenPoint = this.listView1.PointToScreen(point);
                     this.contextMenuStrip1.Show(screenPoint);
                 }
             }

@@ -34,7 +34,6 @@ namespace TalsaTro
             this.UpdateView();
             this.toolStripButton10.Enabled = false;
             this.toolStripButton12.Enabled = false;
-            this.toolStripButton13.Enabled = this.toolStripButton11.Enabled;
         }
 
         // large and small icons: the cover (or cover2.jpg) with the title under it or beside it
