@@ -243,11 +243,11 @@ namespace TalsaTro
 					{
 						text = "";
 					}
-					this.listBox1.Items.Add(text);
-					this.coverSizeList.Add(text);
 					Bitmap imageFromWeb = this.GetImageFromWeb(thumbnail.MediaUrl);
 					if (imageFromWeb != null)
 					{
+						this.listBox1.Items.Add(text);
+						this.coverSizeList.Add(text);
 						this.coverList.Add(imageFromWeb);
 					}
 					if (i % 2 != 0)

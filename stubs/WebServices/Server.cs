@@ -103,7 +103,7 @@ namespace WebServices
                     int status = 200;
                     String type = "application/json; charset=utf-8";
                     byte[] body = this.Answer(uri, auth, ref status, ref type);
-                    String head = String.Format("HTTP/1.1 {0} {1}\r\nContent-Type: {2}\r\nContent-Length: {3}\r\nConnection: close\r\n\r\n",
+                    String head = String.Format("HTTP/1.1 {0} {1}\r\nContent-Type: {2}\r\nContent-Length: {3}\r\nConnection: close\r\nProxy-Connection: close\r\n\r\n",
                         status, status == 200 ? "OK" : "Error", type, body.Length);
                     byte[] all = Encoding.ASCII.GetBytes(head).Concat(body).ToArray();
                     stream.Write(all, 0, all.Length);
