@@ -199,7 +199,9 @@ namespace TalsaTro.Tests
             Assert.Equal("1 of 1", Label(f, "toolStripLabel9") + " of " + Label(f, "toolStripLabel11"));
             Assert.False(Ui.Get<ToolStripButton>(f, "toolStripButton12").Enabled);
             Ui.Get<OpenFileDialog>(f, "openFileDialog3").FileName = txt;
+            f.Enabled = false;   // as under Mono while the file dialog is open: its items read as disabled
             Ui.Answering(() => Ui.Call(f, "openFileDialog3_FileOk", null, new System.ComponentModel.CancelEventArgs()));
+            f.Enabled = true;
             Assert.True(Ui.Get<ToolStripButton>(f, "toolStripButton13").Enabled);
             Ui.Call(f, "toolStripButton13_Click", null, EventArgs.Empty);
             Assert.Equal("2 of 2", Label(f, "toolStripLabel9") + " of " + Label(f, "toolStripLabel11"));

@@ -2073,7 +2073,10 @@ namespace TalsaTro
                         this.toolStripButton11.Enabled = true;
                     else
                         this.toolStripButton11.Enabled = false;
-                    this.toolStripButton13.Enabled = this.toolStripButton11.Enabled;
+                    if (Convert.ToInt64(this.toolStripLabel9.Text) < Convert.ToInt64(this.toolStripLabel11.Text))
+                        this.toolStripButton13.Enabled = true;
+                    else
+                        this.toolStripButton13.Enabled = false;
                 }
             }
         }
