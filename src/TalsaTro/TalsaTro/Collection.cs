@@ -208,11 +208,11 @@ namespace TalsaTro
                 int p = values.Count;
                 int type = Array.IndexOf(GeneralFields, field);
                 String target = (type >= 0) ? "g.FullName" : "b." + field;
+                // the rating compares as a number, the other fields as text, in the bookshelf's order
                 object value = fs.Value, value2 = fs.Value2;
                 String compared = target + " COLLATE NOCASE";
                 if (field == "rating")
                 {
-                    // the rating compares as a number, the other fields as text, in the bookshelf's order
                     value = Convert.ToInt32(fs.Value);
                     value2 = Convert.ToInt32(fs.Value2);
                     compared = target;
