@@ -124,15 +124,15 @@ namespace TalsaTro.Tests
             Assert.Equal(new[] { "Book 10" }, Search(f, "freeSearchToolStripMenuItem_Click", free("and")));
             Assert.Equal(12, Search(f, "freeSearchToolStripMenuItem_Click", free("or")).Count);
             // a text field compares as text, in the bookshelf's order
-            List<string> before = Search(f, "freeSearchToolStripMenuItem_Click", form =>
+            List<string> found = Search(f, "freeSearchToolStripMenuItem_Click", form =>
             {
                 Ui.Get<ComboBox>(form, "comboBox2").SelectedItem = "less than";
                 Ui.Get<TextBox>(form, "textBox1").Text = "book 03";
                 Ui.Get<Button>(form, "button1").PerformClick();
                 Ui.Get<Button>(form, "button3").PerformClick();
             });
-            before.Sort();
-            Assert.Equal(new[] { "Book 00", "Book 01", "Book 02" }, before);
+            found.Sort();
+            Assert.Equal(new[] { "Book 00", "Book 01", "Book 02" }, found);
         }
     }
 }
