@@ -250,6 +250,11 @@ namespace TalsaTro
 						this.coverSizeList.Add(text);
 						this.coverList.Add(imageFromWeb);
 					}
+					else
+					{
+						this.bingImageList.RemoveAt(i);
+						i--;
+					}
 					if (i % 2 != 0)
 					{
 						progress.PerformStep();
