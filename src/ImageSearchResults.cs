@@ -264,6 +264,11 @@ namespace TalsaTro
 						break;
 					}
 				}
+				else
+				{
+					this.bingImageList.RemoveAt(i);
+					i--;
+				}
 				i++;
 				if (i >= this.offset + 15)
 				{
@@ -309,7 +314,10 @@ namespace TalsaTro
 			{
 				Graphics graphics = e.Graphics;
 				Color color = flag ? Color.FromKnownColor(KnownColor.Highlight) : Color.White;
-				graphics.FillRectangle(new SolidBrush(color), e.Bounds);
+				using (SolidBrush brush = new SolidBrush(color))
+				{
+					graphics.FillRectangle(brush, e.Bounds);
+				}
 				Rectangle bounds = e.Bounds;
 				bounds.Inflate(-15, -15);
 				bounds.Offset(0, -10);
@@ -331,6 +339,7 @@ namespace TalsaTro
 						Font font = new Font(e.Font.FontFamily.Name, 7f);
 						PointF point = location;
 						graphics.DrawString(s, font, Brushes.Black, point);
+						font.Dispose();
 					}
 					e.DrawFocusRectangle();
 				}

@@ -112,6 +112,9 @@ namespace TalsaTro.Tests
             Assert.Equal(new[] { "Deleting Book" }, asked);
             Assert.Equal("50", f.TotBooks);
             Assert.Equal("2", Ui.Get<ToolStripLabel>(f, "toolStripLabel11").Text);
+            // on page 1 of 2, Previous is off and Next on
+            Assert.False(Ui.Get<ToolStripButton>(f, "toolStripButton10").Enabled);
+            Assert.True(Ui.Get<ToolStripButton>(f, "toolStripButton11").Enabled);
             Assert.Null(Find(f, "Book 00"));
             Assert.Null(Find(f, "Book 02"));
             Assert.NotNull(Find(f, "Book 01"));

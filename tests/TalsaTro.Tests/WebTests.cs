@@ -96,6 +96,21 @@ namespace TalsaTro.Tests
             {
                 Assert.Equal(100, cover.Width);
             }
+
+            // a result without a thumbnail address leaves the list: page 1 still holds 15 covers, page 2 the rest
+            List<Bing.ImageResult> results = new List<Bing.ImageResult>();
+            for (int i = 0; i < 20; i++)
+            {
+                Bing.Thumbnail t = new Bing.Thumbnail();
+                t.MediaUrl = i == 1 ? null : "http://covers.example/cover?id=0&w=" + (100 + i) + "&h=150";
+                t.Width = 100 + i;
+                t.Height = 150;
+                results.Add(new Bing.ImageResult { Thumbnail = t });
+            }
+            ImageSearchResults isr = new ImageSearchResults();
+            Assert.Equal(15, isr.InitDialog(results, new ProgressBar()));
+            Ui.Call(isr, "linkLabel1_Click", null, EventArgs.Empty);
+            Assert.Equal(4, Ui.Get<ListBox>(isr, "listBox1").Items.Count);
         }
     }
 }

@@ -2283,11 +2283,11 @@ namespace TalsaTro
                         {
                             this.toolStripLabel9.Text = this.toolStripLabel11.Text;
                         }
-                        if (Convert.ToInt64(this.toolStripLabel11.Text) > 1)
+                        if (Convert.ToInt64(this.toolStripLabel9.Text) > 1)
                             this.toolStripButton10.Enabled = true;
                         else
                             this.toolStripButton10.Enabled = false;
-                        if (Convert.ToInt64(this.toolStripLabel11.Text) < Convert.ToInt64(this.toolStripLabel9.Text))
+                        if (Convert.ToInt64(this.toolStripLabel9.Text) < Convert.ToInt64(this.toolStripLabel11.Text))
                             this.toolStripButton11.Enabled = true;
                         else
                             this.toolStripButton11.Enabled = false;
@@ -2457,7 +2457,8 @@ namespace TalsaTro
 
                     byte[] rb = new byte[1000];
 
-                    receiveStream.Read(rb, 0, 1000);
+                    int read = 0, n;
+                    while (read < 1000 && (n = receiveStream.Read(rb, read, 1000 - read)) > 0) { read += n; }
 
                     string str = Encoding.UTF8.GetString(rb);
                     List<String> keys = new List<string>();
@@ -2479,7 +2480,7 @@ namespace TalsaTro
             }
             catch (Exception e)
             {
-                if ((e.GetType().FullName == "System::Net::ProtocolViolationException") || (String.Compare(e.Message, "dummy") == 0))
+                if ((e.GetType().FullName == "System.Net.ProtocolViolationException") || (String.Compare(e.Message, "dummy") == 0))
                 {
                     MessageBox.Show("Unable to retrieve parameters from TalsaTro server.\nIf you keep on experiencing this problem please report it to our support email");
                 }
@@ -2890,10 +2891,12 @@ namespace TalsaTro
                 case 0:
                     Font f0 = new Font(e.Item.Font.FontFamily, 8);
                     DrawSubItemString(e, f0, true);
+                    f0.Dispose();
                 break;
                 case 1:
                     Font f1 = new Font(e.Item.Font.FontFamily, 7, FontStyle.Italic);
                     DrawSubItemString(e, f1, false);
+                    f1.Dispose();
                 break;
                 case 2:
                     DrawSubItemRating(e);
@@ -2906,10 +2909,12 @@ namespace TalsaTro
                 case 9:
                     Font f2 = new Font(e.Item.Font.FontFamily, 7);
                     DrawSubItemString(e, f2, false);
+                    f2.Dispose();
                 break;
                 case 6:
                     Font f3 = new Font(e.Item.Font.FontFamily, 7);
                     DrawSubItemLanguage(e, f3);
+                    f3.Dispose();
                 break;
             }
         }
@@ -2946,7 +2951,7 @@ namespace TalsaTro
         {
             this.saveFileDialog1.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             this.saveFileDialog1.Title = "New Collection";
-            this.saveFileDialog1.DefaultExt = "sdf";
+            this.saveFileDialog1.DefaultExt = "db";
             this.saveFileDialog1.ShowDialog();
         }
 
@@ -3371,7 +3376,10 @@ namespace TalsaTro
 
                     Graphics g = e.Graphics;
                     Rectangle r2 = e.Bounds;
-                    g.FillRectangle(new SolidBrush(color), r2);
+                    using (SolidBrush brush = new SolidBrush(color))
+                    {
+                        g.FillRectangle(brush, r2);
+                    }
 
                     // Draw subitem string
                     DrawDetailsSubItems(e);
@@ -3397,7 +3405,10 @@ namespace TalsaTro
 
                 Color c = Color.White;
                 r1 = e.Bounds;
-                g.FillRectangle(new SolidBrush(c), r1);
+                using (SolidBrush brush = new SolidBrush(c))
+                {
+                    g.FillRectangle(brush, r1);
+                }
 
                 r1 = e.Bounds;
                 r1.Inflate(-2, -2);
@@ -3407,6 +3418,7 @@ namespace TalsaTro
                 f = new Font(e.Font.FontFamily, 8.5F, FontStyle.Bold);
                 p = point;
                 g.DrawString(str, f, Brushes.Black, p);
+                f.Dispose();
             }
         }
 

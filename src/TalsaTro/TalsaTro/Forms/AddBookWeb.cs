@@ -148,7 +148,7 @@ namespace TalsaTro
         // the chosen book's Google thumbnail, until a cover is chosen from Bing
         private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            JToken links = this.Info()["imageLinks"];
+            JToken links = (this.listBox1.SelectedIndex < 0) ? null : this.Info()["imageLinks"];
             this.cover = (links != null && links["thumbnail"] != null) ? Module1.ci((String)links["thumbnail"]) : null;
             this.pictureBox1.Image = this.cover;
         }
@@ -237,7 +237,10 @@ namespace TalsaTro
             if (this.cover != null)
             {
                 MemoryStream ms = new MemoryStream();
-                new Bitmap(this.cover).Save(ms, ImageFormat.Png);
+                using (Bitmap bmp = new Bitmap(this.cover))
+                {
+                    bmp.Save(ms, ImageFormat.Png);
+                }
                 book.Cover = ms.ToArray();
             }
             Collection coll = this.MainFrame.CurrentCollection;

@@ -212,10 +212,12 @@ namespace TalsaTro
 
         public void LoadCover(String fileName)
         {
-            Image img = Image.FromFile(fileName);
             MemoryStream ms = new MemoryStream();
-            new Bitmap(img).Save(ms, ImageFormat.Png);
-            img.Dispose();
+            using (Image img = Image.FromFile(fileName))
+            using (Bitmap bmp = new Bitmap(img))
+            {
+                bmp.Save(ms, ImageFormat.Png);
+            }
             this.cover = ms.ToArray();
             this.pictureBox1.Image = Image.FromStream(new MemoryStream(this.cover));
         }

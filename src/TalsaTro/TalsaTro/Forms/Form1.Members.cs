@@ -45,7 +45,10 @@ namespace TalsaTro
             }
             Graphics g = e.Graphics;
             bool selected = (e.State & ListViewItemStates.Selected) != 0;
-            g.FillRectangle(new SolidBrush(selected ? Color.Gainsboro : Color.White), e.Bounds);
+            using (SolidBrush brush = new SolidBrush(selected ? Color.Gainsboro : Color.White))
+            {
+                g.FillRectangle(brush, e.Bounds);
+            }
 
             int index = Convert.ToInt32((string)e.Item.SubItems[e.Item.SubItems.Count - 1].Tag);
             Image img = (index >= 0 && index < this.thumbList.Count) ? this.thumbList[index] : this.imageList1.Images["cover2.jpg"];
@@ -67,7 +70,10 @@ namespace TalsaTro
             sf.Alignment = large ? StringAlignment.Center : StringAlignment.Near;
             sf.LineAlignment = large ? StringAlignment.Near : StringAlignment.Center;
             sf.Trimming = StringTrimming.EllipsisCharacter;
-            g.DrawString(e.Item.ImageKey, new Font(e.Item.Font.FontFamily, 7), Brushes.Black, text, sf);
+            Font font = new Font(e.Item.Font.FontFamily, 7);
+            g.DrawString(e.Item.ImageKey, font, Brushes.Black, text, sf);
+            font.Dispose();
+            sf.Dispose();
             if (selected)
             {
                 g.DrawRectangle(SystemPens.Highlight, e.Bounds.X, e.Bounds.Y, e.Bounds.Width - 1, e.Bounds.Height - 1);
@@ -84,6 +90,7 @@ namespace TalsaTro
             sf.LineAlignment = StringAlignment.Center;
             sf.Trimming = StringTrimming.EllipsisCharacter;
             e.Graphics.DrawString(s ?? "", f, Brushes.Black, r, sf);
+            sf.Dispose();
         }
 
         private void DrawSubItemLanguage(DrawListViewSubItemEventArgs e, Font f)

@@ -189,7 +189,7 @@ namespace TalsaTro
                     if (this.radioButton3.Checked)
                     {
                         fs.Comparison = "between";
-                        fs.Value2 = (this.comboBox4.SelectedIndex - 1).ToString();
+                        fs.Value2 = (this.comboBox4.SelectedIndex > 0 ? this.comboBox4.SelectedIndex - 1 : 10).ToString();
                     }
                     list.Add(fs);
                 }

@@ -49,13 +49,20 @@ namespace TalsaTro
                 area.Inflate(-1, 0);
                 Pen pen = new Pen(System.Drawing.Color.FromKnownColor(KnownColor.Highlight));
                 g.DrawRectangle(pen, area);
+                pen.Dispose();
                 area.Inflate(-1, -1);
-                g.FillRectangle(new SolidBrush(background), area);
+                using (SolidBrush brush = new SolidBrush(background))
+                {
+                    g.FillRectangle(brush, area);
+                }
                 area.Inflate(0, -1);
             }
             else
             {
-                g.FillRectangle(new SolidBrush(background), area);
+                using (SolidBrush brush = new SolidBrush(background))
+                {
+                    g.FillRectangle(brush, area);
+                }
                 area.Inflate(-2, -2);
             }
 
@@ -64,6 +71,7 @@ namespace TalsaTro
             locationF = (PointF)location;
 
             g.DrawString(this.Text, font, System.Drawing.Brushes.Black, locationF);
+            font.Dispose();
         }
     }
 }
