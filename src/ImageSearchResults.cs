@@ -301,7 +301,7 @@ namespace TalsaTro
 
 		private Bitmap GetImageFromWeb(string url)
 		{
-			return Module1.ci(url);
+			return Module1.GetImageFromWeb(url);
 		}
 
 		private void listBox1_DrawItem(object sender, DrawItemEventArgs e)

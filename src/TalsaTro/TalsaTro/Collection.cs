@@ -349,7 +349,7 @@ namespace TalsaTro
             List<String> ids = new List<String>();
             foreach (String name in names)
             {
-                String n = Module1.ct(name);
+                String n = Module1.TrimText(name);
                 if (n.Length == 0)
                 {
                     continue;
@@ -365,14 +365,14 @@ namespace TalsaTro
                     ids.Add(id.ToString());
                 }
             }
-            return Module1.bw(ref ids, ";", ";");
+            return Module1.JoinItems(ref ids, ";", ";");
         }
 
         private static List<String> IdsToNames(SQLiteConnection conn, int type, object ids)
         {
             List<String> list = new List<String>();
             List<String> names = new List<String>();
-            Module1.bv(ref list, ids as String ?? "");
+            Module1.SplitIds(ref list, ids as String ?? "");
             foreach (String id in list)
             {
                 object name = Scalar(conn, "SELECT FullName FROM " + GeneralTables[type] + " WHERE ID = @p0", Convert.ToInt64(id));
@@ -579,13 +579,13 @@ namespace TalsaTro
                         }
                         String[] f = lines[i].Split('\t');
                         int rating;
-                        if (f.Length != CstFields.Length || Module1.ct(f[0]).Length == 0 || !Int32.TryParse(f[8], out rating))
+                        if (f.Length != CstFields.Length || Module1.TrimText(f[0]).Length == 0 || !Int32.TryParse(f[8], out rating))
                         {
                             refused.Add((i + 1).ToString());
                             continue;
                         }
                         Book book = new Book();
-                        book.Title = Module1.ct(f[0]);
+                        book.Title = Module1.TrimText(f[0]);
                         book.Authors = SplitNames(f[1]);
                         book.Genres = SplitNames(f[2]);
                         book.Publisher = f[3];

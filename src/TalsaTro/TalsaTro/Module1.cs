@@ -6,11 +6,11 @@ using System.Net;
 
 namespace TalsaTro
 {
-    // Helpers, under the names the forms call them by.
+    // Helpers of the forms: list fields, typed text, filter quotes, the bottom bar look-up, images from the web.
     public static class Module1
     {
         // adds to list the IDs of a list field ("1;4;7")
-        public static void bv(ref List<String> list, String ids)
+        public static void SplitIds(ref List<String> list, String ids)
         {
             foreach (String id in ids.Split(';'))
             {
@@ -22,7 +22,7 @@ namespace TalsaTro
         }
 
         // joins the items with sep, the last one with lastSep; "" for none
-        public static String bw(ref List<String> items, String sep, String lastSep)
+        public static String JoinItems(ref List<String> items, String sep, String lastSep)
         {
             if (items == null || items.Count == 0)
             {
@@ -37,19 +37,19 @@ namespace TalsaTro
         }
 
         // the typed text, without the spaces around it
-        public static String ct(String text)
+        public static String TrimText(String text)
         {
             return (text ?? "").Trim();
         }
 
         // text with each quote doubled, for a filter expression
-        public static String cu(String text, String quote)
+        public static String EscapeQuotes(String text, String quote)
         {
             return text.Replace(quote, quote + quote);
         }
 
         // the bottom bar box's tag: [DataSet table, book field, general table, field type]
-        public static List<String> cx(String tag)
+        public static List<String> LookupFields(String tag)
         {
             int type;
             switch (tag)
@@ -63,7 +63,7 @@ namespace TalsaTro
         }
 
         // the image at url; null when it cannot be had
-        public static Bitmap ci(String url)
+        public static Bitmap GetImageFromWeb(String url)
         {
             try
             {

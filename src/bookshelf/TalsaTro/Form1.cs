@@ -2108,7 +2108,7 @@ namespace TalsaTro
 
                     if ((rows[index][field]).GetType().FullName == "System.DBNull")
                         (rows[index][field]) = "";
-                    Module1.bv(ref list, (String)rows[index][field]);
+                    Module1.SplitIds(ref list, (String)rows[index][field]);
                     if (list.Count > 0)
                     {
                         items_list = new List<String>();
@@ -2122,7 +2122,7 @@ namespace TalsaTro
                         }
                     }
                     const string sep = ", ";
-                    tot = Module1.bw(ref items_list, sep, sep);
+                    tot = Module1.JoinItems(ref items_list, sep, sep);
                     newLVSI.Tag = tot;
                 }
                 else
@@ -2872,7 +2872,7 @@ namespace TalsaTro
         private void ShowSetValues(String name, String fieldType, Int64 ID)
         {
             SetValues sv = new SetValues();
-            List<String> param = Module1.cx(fieldType);
+            List<String> param = Module1.LookupFields(fieldType);
             sv.FieldName = param[1];
             sv.TableName = param[2];
             sv.FieldType = Convert.ToInt32(param[3]);
@@ -3766,16 +3766,16 @@ namespace TalsaTro
             {
                 this.contextMenuStrip2.Items.Clear();
                 this.contextMenuStrip2.AutoSize = true;
-                List<String> k = Module1.cx((String)(tb1.Tag));
+                List<String> k = Module1.LookupFields((String)(tb1.Tag));
 
                 // first retrieve all element that starts with
                 // toolStripTextBox1.Text, store in DataRow arraydr
-                DataRow[] dr = (_currentCollection.CollectionDataSet.Tables[k[0]]).Select(String.Format("FullName like '{0}%'", Module1.cu(Module1.ct(tb1.Text), "'")));
+                DataRow[] dr = (_currentCollection.CollectionDataSet.Tables[k[0]]).Select(String.Format("FullName like '{0}%'", Module1.EscapeQuotes(Module1.TrimText(tb1.Text), "'")));
 
                 // retrieve all elements that
                 // contain toolStripTextBox1.Text but
                 // don't begin with it! in dr1
-                DataRow[] dr1 = (_currentCollection.CollectionDataSet.Tables[k[0]]).Select(String.Format("FullName like '%{0}%' and FullName not like '{0}%'", Module1.cu(Module1.ct(tb1.Text), "'")));
+                DataRow[] dr1 = (_currentCollection.CollectionDataSet.Tables[k[0]]).Select(String.Format("FullName like '%{0}%' and FullName not like '{0}%'", Module1.EscapeQuotes(Module1.TrimText(tb1.Text), "'")));
 
                 // concat the two above array in one: dra
                 int len1 = dr.Length;
@@ -3844,15 +3844,15 @@ namespace TalsaTro
                     this.isFocusToTooltip = false;
                     this.contextMenuStrip2.Close();
 
-                    List<String> k = Module1.cx((String)(tb1.Tag));
-                    DataRow[] dr = (_currentCollection.CollectionDataSet.Tables[k[0]]).Select(String.Format("FullName = '{0}'", Module1.cu(Module1.ct(tb1.Text), "'")));
+                    List<String> k = Module1.LookupFields((String)(tb1.Tag));
+                    DataRow[] dr = (_currentCollection.CollectionDataSet.Tables[k[0]]).Select(String.Format("FullName = '{0}'", Module1.EscapeQuotes(Module1.TrimText(tb1.Text), "'")));
                     if (dr.Length > 0)
                     {
                         String plain_text = tb1.Text;
                         Color newColor = Color.FromKnownColor(KnownColor.InactiveCaption);
                         tb1.ForeColor = newColor;
                         tb1.Text = (String)tb1.Tag;
-                        ShowSetValues(Module1.ct(plain_text), (String)(tb1.Tag), (Int64)(dr[0][0]));
+                        ShowSetValues(Module1.TrimText(plain_text), (String)(tb1.Tag), (Int64)(dr[0][0]));
                     }
                     else
                     {
@@ -3892,8 +3892,8 @@ namespace TalsaTro
             this.isFocusToTooltip = true;
             this.contextMenuStrip2.Close();
             // get item clicked
-            List<String> k = Module1.cx((String)(tb1.Tag));
-            DataRow[] dr = (_currentCollection.CollectionDataSet.Tables[k[0]]).Select(String.Format("FullName = '{0}'", Module1.cu(e.ClickedItem.Text, "'")));
+            List<String> k = Module1.LookupFields((String)(tb1.Tag));
+            DataRow[] dr = (_currentCollection.CollectionDataSet.Tables[k[0]]).Select(String.Format("FullName = '{0}'", Module1.EscapeQuotes(e.ClickedItem.Text, "'")));
 
             // show details
             ShowSetValues(e.ClickedItem.Text, (String)(tb1.Tag), (Int64)(dr[0][0]));

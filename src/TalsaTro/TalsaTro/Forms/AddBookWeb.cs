@@ -100,7 +100,7 @@ namespace TalsaTro
 
         private void button1_Click(object sender, EventArgs e)
         {
-            String text = Module1.ct(this.textBox1.Text);
+            String text = Module1.TrimText(this.textBox1.Text);
             if (text.Length == 0)
             {
                 return;
@@ -149,7 +149,7 @@ namespace TalsaTro
         private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
             JToken links = (this.listBox1.SelectedIndex < 0) ? null : this.Info()["imageLinks"];
-            this.cover = (links != null && links["thumbnail"] != null) ? Module1.ci((String)links["thumbnail"]) : null;
+            this.cover = (links != null && links["thumbnail"] != null) ? Module1.GetImageFromWeb((String)links["thumbnail"]) : null;
             this.pictureBox1.Image = this.cover;
         }
 

@@ -182,9 +182,9 @@ namespace TalsaTro
             }
             foreach (String n in newNames.Text.Split(';'))
             {
-                if (Module1.ct(n).Length > 0 && !names.Contains(Module1.ct(n)))
+                if (Module1.TrimText(n).Length > 0 && !names.Contains(Module1.TrimText(n)))
                 {
-                    names.Add(Module1.ct(n));
+                    names.Add(Module1.TrimText(n));
                 }
             }
             return names;
@@ -224,24 +224,24 @@ namespace TalsaTro
 
         private void button1_Click(object sender, EventArgs e)
         {
-            if (Module1.ct(this.textBox1.Text).Length == 0)
+            if (Module1.TrimText(this.textBox1.Text).Length == 0)
             {
                 MessageBox.Show("Please type the title of the book");
                 return;
             }
             bool isNew = (this.book == null);
             Book b = isNew ? new Book() : this.book;
-            b.Title = Module1.ct(this.textBox1.Text);
+            b.Title = Module1.TrimText(this.textBox1.Text);
             b.Authors = ChosenNames(this.checkedListBox1, this.textBox2);
             b.Genres = ChosenNames(this.checkedListBox2, this.textBox3);
             b.Tags = ChosenNames(this.checkedListBox3, this.textBox4);
-            b.Publisher = Module1.ct(this.comboBox1.Text);
-            b.Serie = Module1.ct(this.comboBox2.Text);
-            b.Language = Module1.ct(this.textBox5.Text);
-            b.Format = Module1.ct(this.textBox6.Text);
+            b.Publisher = Module1.TrimText(this.comboBox1.Text);
+            b.Serie = Module1.TrimText(this.comboBox2.Text);
+            b.Language = Module1.TrimText(this.textBox5.Text);
+            b.Format = Module1.TrimText(this.textBox6.Text);
             b.Rating = this.comboBox3.SelectedIndex;
-            b.Isbn10 = Module1.ct(this.textBox7.Text);
-            b.Isbn13 = Module1.ct(this.textBox8.Text);
+            b.Isbn10 = Module1.TrimText(this.textBox7.Text);
+            b.Isbn13 = Module1.TrimText(this.textBox8.Text);
             b.Cover = this.cover;
             Collection coll = this.mainFrame.CurrentCollection;
             if (isNew)

@@ -98,8 +98,8 @@ namespace TalsaTro
 
         private void button1_Click(object sender, EventArgs e)
         {
-            if (Module1.ct(this.textBox1.Text).Length > 0 &&
-                this.mainFrame.CurrentCollection.AddGeneralValue(this.fieldType, Module1.ct(this.textBox1.Text)))
+            if (Module1.TrimText(this.textBox1.Text).Length > 0 &&
+                this.mainFrame.CurrentCollection.AddGeneralValue(this.fieldType, Module1.TrimText(this.textBox1.Text)))
             {
                 this.LoadValues();
             }
@@ -107,8 +107,8 @@ namespace TalsaTro
 
         private void button2_Click(object sender, EventArgs e)
         {
-            if (this.listBox1.SelectedItem != null && Module1.ct(this.textBox1.Text).Length > 0 &&
-                this.mainFrame.CurrentCollection.RenameGeneralValue(this.fieldType, this.SelectedID(), Module1.ct(this.textBox1.Text)))
+            if (this.listBox1.SelectedItem != null && Module1.TrimText(this.textBox1.Text).Length > 0 &&
+                this.mainFrame.CurrentCollection.RenameGeneralValue(this.fieldType, this.SelectedID(), Module1.TrimText(this.textBox1.Text)))
             {
                 this.LoadValues();
             }

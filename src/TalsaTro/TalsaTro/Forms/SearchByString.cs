@@ -198,7 +198,7 @@ namespace TalsaTro
             {
                 for (int i = 0; i < 3; i++)
                 {
-                    String value = Module1.ct(boxes[i].Text);
+                    String value = Module1.TrimText(boxes[i].Text);
                     if (value.Length > 0)
                     {
                         bool isText = (this.SearchType <= 2);

@@ -95,8 +95,8 @@ namespace TalsaTro
             Collection.FreeSearch fs = new Collection.FreeSearch();
             fs.Field = Fields[this.comboBox1.SelectedIndex];
             fs.Comparison = (String)this.comboBox2.SelectedItem;
-            fs.Value = Module1.ct(this.textBox1.Text);
-            fs.Value2 = Module1.ct(this.textBox2.Text);
+            fs.Value = Module1.TrimText(this.textBox1.Text);
+            fs.Value2 = Module1.TrimText(this.textBox2.Text);
             fs.Join = (String)this.comboBox3.SelectedItem;
             if (fs.Field == "rating")
             {
