@@ -1994,23 +1994,23 @@ namespace TalsaTro
             {
                 // create ListViewItem
                 ListViewItem newLVI;
-                newLVI = new ListViewItem("", (int)rowIndex);
+                newLVI = new ListViewItem("", rowIndex);
 
                 newLVI.ImageKey = (string)(drbc[rowIndex][1]);
                 newLVI.Tag = drbc[rowIndex]["id"].ToString();
 
                 // add subitems to current lvi
-                AddSubItemsToView(newLVI, drbc, (int)rowIndex, "Author", "authors", true, true);
-                AddSubItemsToView(newLVI, drbc, (int)rowIndex, "Rating", "rating", false, false);
+                AddSubItemsToView(newLVI, drbc, rowIndex, "Author", "authors", true, true);
+                AddSubItemsToView(newLVI, drbc, rowIndex, "Rating", "rating", false, false);
 
-                AddSubItemsToView(newLVI, drbc, (int)rowIndex, "Adding Date", "added", false, false);
-                AddSubItemsToView(newLVI, drbc, (int)rowIndex, "Genre", "genres", true, true);
-                AddSubItemsToView(newLVI, drbc, (int)rowIndex, "Publisher", "publishers", false, true);
-                AddSubItemsToView(newLVI, drbc, (int)rowIndex, "Language", "language", false, false);
-                AddSubItemsToView(newLVI, drbc, (int)rowIndex, "ISBN-10", "isbn10", false, false);
-                AddSubItemsToView(newLVI, drbc, (int)rowIndex, "ISBN-13", "isbn13", false, false);
-                AddSubItemsToView(newLVI, drbc, (int)rowIndex, "Tag", "tags", true, true);
-                AddSubItemsToView(newLVI, drbc, (int)rowIndex, "Last Modified", "modified", false, false);
+                AddSubItemsToView(newLVI, drbc, rowIndex, "Adding Date", "added", false, false);
+                AddSubItemsToView(newLVI, drbc, rowIndex, "Genre", "genres", true, true);
+                AddSubItemsToView(newLVI, drbc, rowIndex, "Publisher", "publishers", false, true);
+                AddSubItemsToView(newLVI, drbc, rowIndex, "Language", "language", false, false);
+                AddSubItemsToView(newLVI, drbc, rowIndex, "ISBN-10", "isbn10", false, false);
+                AddSubItemsToView(newLVI, drbc, rowIndex, "ISBN-13", "isbn13", false, false);
+                AddSubItemsToView(newLVI, drbc, rowIndex, "Tag", "tags", true, true);
+                AddSubItemsToView(newLVI, drbc, rowIndex, "Last Modified", "modified", false, false);
                 if (this.generalTableError) 
                 { 
                     break;
@@ -2018,17 +2018,16 @@ namespace TalsaTro
                 // add hidden subitem for image index
                 ListViewItem.ListViewSubItem newLVSI = new ListViewItem.ListViewSubItem();
                 newLVSI.Name = "Image Index";
-                int idxval = (int)rowIndex;
-                newLVSI.Tag = idxval.ToString();
+                newLVSI.Tag = rowIndex.ToString();
                 newLVI.SubItems.Add(newLVSI);
 
                 // add items to ListView
                 listView1.Items.Add(newLVI);
 
                 // init tooltiptext of item
-                if ((drbc[rowIndex]["authors"]).GetType().FullName == "System.DBNull")
+                if (drbc[rowIndex]["authors"] is DBNull)
                 {
-                    (drbc[rowIndex]["authors"]) = "";
+                    drbc[rowIndex]["authors"] = "";
                 }
                 string Material1 = (string)newLVI.SubItems[1].Tag;
                 string Material0 = System.Convert.ToString((int)drbc[rowIndex]["rating"] * 0.5);
@@ -2036,9 +2035,9 @@ namespace TalsaTro
 
                 // load images in list1 imagelist
                 Image img = null;
-                if(this._currentCollection.CollectionDataSet.Tables["book collection"].Rows[(int)rowIndex][12].GetType().FullName != "System.DBNull")
+                if (!(this._currentCollection.CollectionDataSet.Tables["book collection"].Rows[rowIndex][12] is DBNull))
                 {
-                    MemoryStream stream = new MemoryStream((byte[])(this._currentCollection.CollectionDataSet.Tables["book collection"].Rows[(int)rowIndex][12]));
+                    MemoryStream stream = new MemoryStream((byte[])(this._currentCollection.CollectionDataSet.Tables["book collection"].Rows[rowIndex][12]));
                     img = System.Drawing.Image.FromStream(stream);
                 }
                 if (img == null) { img = imageList1.Images["cover2.jpg"]; }
@@ -2106,8 +2105,8 @@ namespace TalsaTro
                     list = new List<String>();
                     items_list = null;
 
-                    if ((rows[index][field]).GetType().FullName == "System.DBNull")
-                        (rows[index][field]) = "";
+                    if (rows[index][field] is DBNull)
+                        rows[index][field] = "";
                     Module1.SplitIds(ref list, (String)rows[index][field]);
                     if (list.Count > 0)
                     {
@@ -2127,8 +2126,8 @@ namespace TalsaTro
                 }
                 else
                 {
-                    if ((rows[index][field]).GetType().FullName == "System.DBNull")
-                        (rows[index][field]) = "";
+                    if (rows[index][field] is DBNull)
+                        rows[index][field] = "";
                     if (isField)
                     {
                         if (String.Compare((String)rows[index][field],"") != 0 && String.Compare((String)rows[index][field], " ") !=0)
@@ -2246,7 +2245,7 @@ namespace TalsaTro
                         step = totStep * 9;
                         do
                         {
-                            if (tot <= step) { ws.getProgressBar().PerformStep(); step += -totStep; }
+                            if (tot <= step) { ws.getProgressBar().PerformStep(); step -= totStep; }
                             id = Convert.ToInt64((string)this.listView1.SelectedItems[tot - 1].Tag);
                             bool lastOne = (tot == 1);
                             int sortcol;
@@ -2480,7 +2479,7 @@ namespace TalsaTro
             }
             catch (Exception e)
             {
-                if ((e.GetType().FullName == "System.Net.ProtocolViolationException") || (String.Compare(e.Message, "dummy") == 0))
+                if ((e is ProtocolViolationException) || (String.Compare(e.Message, "dummy") == 0))
                 {
                     MessageBox.Show("Unable to retrieve parameters from TalsaTro server.\nIf you keep on experiencing this problem please report it to our support email");
                 }
@@ -2532,7 +2531,7 @@ namespace TalsaTro
                     step = totStep * 9;
                     do
                     {
-                        if (tot <= step) { ws.getProgressBar().PerformStep(); step += -totStep; }
+                        if (tot <= step) { ws.getProgressBar().PerformStep(); step -= totStep; }
                         if (cc.UpdateSetValues())
                         {
                             long id = Convert.ToInt64((string)this.listView1.SelectedItems[tot - 1].Tag);
@@ -2652,7 +2651,7 @@ namespace TalsaTro
         private void PreviousPage()
         {
             long value = Convert.ToInt64(this.toolStripLabel9.Text) - 1;
-            this.toolStripLabel9.Text = (value).ToString();
+            this.toolStripLabel9.Text = value.ToString();
             long booksxPage = Convert.ToInt32((string)this.toolStripComboBox5.ComboBox.SelectedItem);
             this._currentCollection.BooksOffset -= booksxPage;
             int sortcol;
@@ -2682,7 +2681,7 @@ namespace TalsaTro
         private void NextPage()
         {
             long value = Convert.ToInt64(this.toolStripLabel9.Text) + 1;
-            this.toolStripLabel9.Text = (value).ToString();
+            this.toolStripLabel9.Text = value.ToString();
             long booksxPage = Convert.ToInt32((string)this.toolStripComboBox5.ComboBox.SelectedItem);
             this._currentCollection.BooksOffset += booksxPage;
             int sortcol;
@@ -2712,7 +2711,7 @@ namespace TalsaTro
         private void FirstPage()
         {
             long value = 1;
-            this.toolStripLabel9.Text = (value).ToString();
+            this.toolStripLabel9.Text = value.ToString();
             this._currentCollection.BooksOffset = 0;
             int sortcol;
             if (this.viewSortingOrder)
@@ -2735,7 +2734,7 @@ namespace TalsaTro
         private void LastPage()
         {
             long value = Convert.ToInt64(this.toolStripLabel11.Text);
-            this.toolStripLabel9.Text = (value).ToString();
+            this.toolStripLabel9.Text = value.ToString();
             long booksxPage = Convert.ToInt32((string)this.toolStripComboBox5.ComboBox.SelectedItem);
             this._currentCollection.BooksOffset = booksxPage * (value - 1);
             int sortcol;
@@ -3230,67 +3229,67 @@ namespace TalsaTro
 
         private void titleToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            if (!(String.Compare(this.titleToolStripMenuItem1.Checked.ToString(), "True") == 0))
+            if (!this.titleToolStripMenuItem1.Checked)
                 this.SortViewColumns(-1, 0);
         }
 
         private void authorToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            if (!(String.Compare(this.authorToolStripMenuItem1.Checked.ToString(), "True") == 0))
+            if (!this.authorToolStripMenuItem1.Checked)
                 this.SortViewColumns(0, 1);
         }
 
         private void genreToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            if (!(String.Compare(this.genreToolStripMenuItem1.Checked.ToString(), "True") == 0))
+            if (!this.genreToolStripMenuItem1.Checked)
                 this.SortViewColumns(3, 2);
         }
 
         private void publisherToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            if (!(String.Compare(this.publisherToolStripMenuItem1.Checked.ToString(), "True") == 0))
+            if (!this.publisherToolStripMenuItem1.Checked)
                 this.SortViewColumns(4, 3);
         }
 
         private void tagToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            if (!(String.Compare(this.tagToolStripMenuItem1.Checked.ToString(), "True") == 0))
+            if (!this.tagToolStripMenuItem1.Checked)
                 this.SortViewColumns(8, 4);
         }
 
         private void ratingToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            if (!(String.Compare(this.ratingToolStripMenuItem1.Checked.ToString(), "True") == 0))
+            if (!this.ratingToolStripMenuItem1.Checked)
                 this.SortViewColumns(1, 5);
         }
 
         private void languageToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            if (!(String.Compare(this.languageToolStripMenuItem1.Checked.ToString(), "True") == 0))
+            if (!this.languageToolStripMenuItem1.Checked)
                 this.SortViewColumns(5, 6);
         }
 
         private void addingDateToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (!(String.Compare(this.addingDateToolStripMenuItem.Checked.ToString(), "True") == 0))
+            if (!this.addingDateToolStripMenuItem.Checked)
                 this.SortViewColumns(2, 7);
         }
 
         private void lastModifiedToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (!(String.Compare(this.lastModifiedToolStripMenuItem.Checked.ToString(), "True") == 0))
+            if (!this.lastModifiedToolStripMenuItem.Checked)
                 this.SortViewColumns(9, 10);
         }
 
         private void iSBN10ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (!(String.Compare(this.iSBN10ToolStripMenuItem.Checked.ToString(), "True") == 0))
+            if (!this.iSBN10ToolStripMenuItem.Checked)
                 this.SortViewColumns(6, 8);
         }
 
         private void iSBN13ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (!(String.Compare(this.iSBN13ToolStripMenuItem.Checked.ToString(), "True") == 0))
+            if (!this.iSBN13ToolStripMenuItem.Checked)
                 this.SortViewColumns(7, 9);
         }
 
@@ -3462,7 +3461,6 @@ namespace TalsaTro
 
         private void listView1_KeyDown(object sender, KeyEventArgs e)
         {
-            bool res = true;
             if (e.KeyCode == Keys.Return)
             {
                 this.EditBook();
@@ -3471,25 +3469,25 @@ namespace TalsaTro
             else if (e.KeyCode == Keys.Right && e.Modifiers == Keys.Control)
             {
                 // go to next page
-                if(this.toolStripButton11.Enabled == res)
+                if(this.toolStripButton11.Enabled)
                     this.NextPage();
             }
             else if (e.KeyCode == Keys.Left  && e.Modifiers == Keys.Control)
             {
                 // go to previous page
-                if (this.toolStripButton10.Enabled == res)
+                if (this.toolStripButton10.Enabled)
                     this.PreviousPage();
             }
             else if (e.KeyCode == Keys.Up && e.Modifiers == Keys.Control)
             {
                 // go to last page
-                if (this.toolStripButton13.Enabled == res)
+                if (this.toolStripButton13.Enabled)
                     this.LastPage();
             }
             else if (e.KeyCode == Keys.Down && e.Modifiers == Keys.Control)
             {
                 // go to first page
-                if (this.toolStripButton12.Enabled == res)
+                if (this.toolStripButton12.Enabled)
                     this.FirstPage();
             }
             else if(e.KeyCode == Keys.Delete)
@@ -3555,9 +3553,7 @@ namespace TalsaTro
                 case 0:
                     if (titleToolStripMenuItem1.Checked)
                     {
-                        bool a;
-                        if (this.viewSortingOrder) { a = false; } else { a = true; }
-                        SortAscDesc(a);
+                        SortAscDesc(!this.viewSortingOrder);
                     }
                     else
                     {
@@ -3568,9 +3564,7 @@ namespace TalsaTro
                 case 1:
                     if (authorToolStripMenuItem1.Checked)
                     {
-                        bool a;
-                        if(this.viewSortingOrder) { a = false; } else{a = true;}
-                        SortAscDesc(a);
+                        SortAscDesc(!this.viewSortingOrder);
                     }
                     else
                     {
@@ -3580,9 +3574,7 @@ namespace TalsaTro
                 case 2:
                     if (ratingToolStripMenuItem1.Checked)
                     {
-                        bool a;
-                        if (this.viewSortingOrder) { a = false; } else { a = true; }
-                        SortAscDesc(a);
+                        SortAscDesc(!this.viewSortingOrder);
                     }
                     else
                     {
@@ -3592,9 +3584,7 @@ namespace TalsaTro
                 case 3:
                     if (addingDateToolStripMenuItem.Checked)
                     {
-                        bool a;
-                        if (this.viewSortingOrder) { a = false; } else { a = true; }
-                        SortAscDesc(a);
+                        SortAscDesc(!this.viewSortingOrder);
                     }
                     else
                     {
@@ -3604,9 +3594,7 @@ namespace TalsaTro
                 case 4:
                     if (genreToolStripMenuItem1.Checked)
                     {
-                        bool a;
-                        if (this.viewSortingOrder) { a = false; } else { a = true; }
-                        SortAscDesc(a);
+                        SortAscDesc(!this.viewSortingOrder);
                     }
                     else
                     {
@@ -3616,9 +3604,7 @@ namespace TalsaTro
                 case 5:
                     if (publisherToolStripMenuItem1.Checked)
                     {
-                        bool a;
-                        if (this.viewSortingOrder) { a = false; } else { a = true; }
-                        SortAscDesc(a);
+                        SortAscDesc(!this.viewSortingOrder);
                     }
                     else
                     {
@@ -3628,9 +3614,7 @@ namespace TalsaTro
                 case 6:
                     if (languageToolStripMenuItem1.Checked)
                     {
-                        bool a;
-                        if (this.viewSortingOrder) { a = false; } else { a = true; }
-                        SortAscDesc(a);
+                        SortAscDesc(!this.viewSortingOrder);
                     }
                     else
                     {
@@ -3640,9 +3624,7 @@ namespace TalsaTro
                 case 7:
                     if (iSBN10ToolStripMenuItem.Checked)
                     {
-                        bool a;
-                        if (this.viewSortingOrder) { a = false; } else { a = true; }
-                        SortAscDesc(a);
+                        SortAscDesc(!this.viewSortingOrder);
                     }
                     else
                     {
@@ -3652,9 +3634,7 @@ namespace TalsaTro
                 case 8:
                     if (iSBN13ToolStripMenuItem.Checked)
                     {
-                        bool a;
-                        if (this.viewSortingOrder) { a = false; } else { a = true; }
-                        SortAscDesc(a);
+                        SortAscDesc(!this.viewSortingOrder);
                     }
                     else
                     {
@@ -3664,9 +3644,7 @@ namespace TalsaTro
                 case 9:
                     if (tagToolStripMenuItem1.Checked)
                     {
-                        bool a;
-                        if (this.viewSortingOrder) { a = false; } else { a = true; }
-                        SortAscDesc(a);
+                        SortAscDesc(!this.viewSortingOrder);
                     }
                     else
                     {
