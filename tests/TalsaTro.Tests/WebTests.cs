@@ -29,7 +29,7 @@ namespace TalsaTro.Tests
         public void KeysComeFromTheKeyServiceAndNotWhenItCannotBeReached()
         {
             Form1 f = Ui.Open(Books.Create(Ui.TempDir(), 1));
-            Assert.True(f.RetrieveGoogleKeys("goo"));
+            Assert.True(f.RetrieveKeys("goo"));
             Assert.Equal(10, f.GoogleKeys.Count);
             Assert.All(f.GoogleKeys, k => Assert.Equal(39, k.Length));
             Assert.True(f.CheckKeyValid("bing"));
@@ -37,7 +37,7 @@ namespace TalsaTro.Tests
 
             this.server.Stop();
             Form1 g = Ui.Open(Books.Create(Ui.TempDir(), 1));
-            Assert.False(g.RetrieveGoogleKeys("goo"));
+            Assert.False(g.RetrieveKeys("goo"));
             Assert.Empty(g.GoogleKeys);
             List<string> said = Ui.Answering(() => Ui.Call(g, "toolStripButton7_Click", null, EventArgs.Empty), form =>
             {

@@ -2029,9 +2029,9 @@ namespace TalsaTro
                 {
                     drbc[rowIndex]["authors"] = "";
                 }
-                string Material1 = (string)newLVI.SubItems[1].Tag;
-                string Material0 = System.Convert.ToString((int)drbc[rowIndex]["rating"] * 0.5);
-                newLVI.ToolTipText = "Title: " + (string)drbc[rowIndex][1]+"\nAuthor: "+Material1+"\nRating: "+Material0+"\nISBN: "+(string)drbc[rowIndex]["isbn10"];
+                string author = (string)newLVI.SubItems[1].Tag;
+                string rating = System.Convert.ToString((int)drbc[rowIndex]["rating"] * 0.5);
+                newLVI.ToolTipText = "Title: " + (string)drbc[rowIndex][1]+"\nAuthor: "+author+"\nRating: "+rating+"\nISBN: "+(string)drbc[rowIndex]["isbn10"];
 
                 // load images in list1 imagelist
                 Image img = null;
@@ -2327,7 +2327,7 @@ namespace TalsaTro
             }
             if (kl.Count == 0)
             {
-                return this.RetrieveGoogleKeys(service);
+                return this.RetrieveKeys(service);
             }
             return true;
         }
@@ -2426,7 +2426,7 @@ namespace TalsaTro
             }
         }
 
-        public bool RetrieveGoogleKeys(String service)
+        public bool RetrieveKeys(String service)
         {
             // call webservice
             List<String> kl;
@@ -2933,7 +2933,7 @@ namespace TalsaTro
             }
         }
 
-        private static ToolStripMenuItem DataRowToString(DataRow dr)
+        private static ToolStripMenuItem DataRowToMenuItem(DataRow dr)
         {
             return new SizedToolStripItem((string)dr[1]);
         }
@@ -3768,7 +3768,7 @@ namespace TalsaTro
                     if (len1 > 0) { dr.CopyTo(dra, 0); }
                     if (dr1.Length > 0) { dr1.CopyTo(dra, dr.Length); }
                     // transform them in toolstripmenutext
-                    ToolStripMenuItem[] dra1 = Array.ConvertAll(dra, new Converter<DataRow, ToolStripMenuItem>(DataRowToString));
+                    ToolStripMenuItem[] dra1 = Array.ConvertAll(dra, new Converter<DataRow, ToolStripMenuItem>(DataRowToMenuItem));
                     // add to contextmenu
                     this.contextMenuStrip2.Items.AddRange(dra1);
                     
