@@ -28,10 +28,9 @@ namespace TalsaTro
 
 		private void DisposeComponents()
 		{
-			IContainer components = this.components;
-			if (components != null)
+			if (this.components != null)
 			{
-				components.Dispose();
+				this.components.Dispose();
 			}
 		}
 
@@ -225,19 +224,12 @@ namespace TalsaTro
 					break;
 				}
 				Thumbnail thumbnail = this.bingImageList[i].Thumbnail;
-				if (!(thumbnail.MediaUrl == null))
+				if (thumbnail.MediaUrl != null)
 				{
 					string text;
-					if (thumbnail.Height != null & thumbnail.Width != null)
+					if (thumbnail.Height != null && thumbnail.Width != null)
 					{
-						text = string.Concat(new string[]
-						{
-							thumbnail.Height.Value.ToString(),
-							"###",
-							thumbnail.Width.Value.ToString(),
-							"***",
-							thumbnail.MediaUrl
-						});
+						text = thumbnail.Height.Value + "###" + thumbnail.Width.Value + "***" + thumbnail.MediaUrl;
 					}
 					else
 					{
@@ -309,11 +301,11 @@ namespace TalsaTro
 			this.TopMost = false;
 			e.DrawBackground();
 			int index = e.Index;
-			bool flag = (e.State & DrawItemState.Selected) > DrawItemState.None;
+			bool selected = (e.State & DrawItemState.Selected) != DrawItemState.None;
 			if (index >= 0 && index < this.listBox1.Items.Count)
 			{
 				Graphics graphics = e.Graphics;
-				Color color = flag ? Color.FromKnownColor(KnownColor.Highlight) : Color.White;
+				Color color = selected ? Color.FromKnownColor(KnownColor.Highlight) : Color.White;
 				using (SolidBrush brush = new SolidBrush(color))
 				{
 					graphics.FillRectangle(brush, e.Bounds);
@@ -321,21 +313,21 @@ namespace TalsaTro
 				Rectangle bounds = e.Bounds;
 				bounds.Inflate(-15, -15);
 				bounds.Offset(0, -10);
-				int num = index + this.offset;
-				if (num < this.coverList.Count)
+				int coverIndex = index + this.offset;
+				if (coverIndex < this.coverList.Count)
 				{
-					graphics.DrawImage(this.coverList[num], bounds);
-					if (string.Compare(this.coverSizeList[this.offset + index].ToString(), "") != 0)
+					graphics.DrawImage(this.coverList[coverIndex], bounds);
+					if (string.Compare(this.coverSizeList[coverIndex], "") != 0)
 					{
-						string text = this.coverSizeList[this.offset + index].ToString();
-						int num2 = text.IndexOf("###");
-						int num3 = text.IndexOf("***");
-						string str = text.Substring(0, num2);
-						string str2 = text.Substring(num2 + 3, num3 - num2 - 3);
+						string text = this.coverSizeList[coverIndex];
+						int heightEnd = text.IndexOf("###");
+						int widthEnd = text.IndexOf("***");
+						string height = text.Substring(0, heightEnd);
+						string width = text.Substring(heightEnd + 3, widthEnd - heightEnd - 3);
 						Point location = bounds.Location;
 						location.X -= 8;
 						location.Y += 96;
-						string s = "Width: " + str2 + " , Height: " + str;
+						string s = "Width: " + width + " , Height: " + height;
 						Font font = new Font(e.Font.FontFamily.Name, 7f);
 						PointF point = location;
 						graphics.DrawString(s, font, Brushes.Black, point);
@@ -355,9 +347,9 @@ namespace TalsaTro
 				MessageBox.Show("Please select one of the images in the list before clicking the OK button");
 				return;
 			}
-			int num = selectedIndex + Convert.ToInt32(this.label4.Text) * 15 - 15;
-			this.chosenImage = this.coverList[num];
-			this.imageDimensions = this.coverSizeList[num];
+			int coverIndex = selectedIndex + Convert.ToInt32(this.label4.Text) * 15 - 15;
+			this.chosenImage = this.coverList[coverIndex];
+			this.imageDimensions = this.coverSizeList[coverIndex];
 		}
 
 		private void button3_Click(object sender, EventArgs e)
@@ -392,8 +384,7 @@ namespace TalsaTro
 				this.button3.Enabled = false;
 				this.button5.Enabled = false;
 			}
-			int num = Convert.ToInt32(this.label4.Text) - 1;
-			this.label4.Text = num.ToString();
+			this.label4.Text = (Convert.ToInt32(this.label4.Text) - 1).ToString();
 			this.UpdateListBox();
 		}
 
@@ -407,8 +398,7 @@ namespace TalsaTro
 				this.button4.Enabled = false;
 				this.button6.Enabled = false;
 			}
-			int num = Convert.ToInt32(this.label4.Text) + 1;
-			this.label4.Text = num.ToString();
+			this.label4.Text = (Convert.ToInt32(this.label4.Text) + 1).ToString();
 			this.UpdateListBox();
 		}
 
@@ -426,10 +416,8 @@ namespace TalsaTro
 			{
 				this.linkLabel1.Enabled = false;
 			}
-			string text = (Convert.ToInt32(this.label6.Text) + 1).ToString();
-			this.label6.Text = text;
-			text = Convert.ToInt32(this.label6.Text).ToString();
-			this.label4.Text = text;
+			this.label6.Text = (Convert.ToInt32(this.label6.Text) + 1).ToString();
+			this.label4.Text = this.label6.Text;
 			if (Convert.ToInt32(this.label6.Text) == 8)
 			{
 				this.linkLabel1.Enabled = false;
