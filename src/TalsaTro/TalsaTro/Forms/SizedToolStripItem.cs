@@ -68,7 +68,7 @@ namespace TalsaTro
 
             location = new Point(area.Left, area.Top);
             font = new Font("Segoe UI", 8);
-            locationF = (PointF)location;
+            locationF = location;
 
             g.DrawString(this.Text, font, System.Drawing.Brushes.Black, locationF);
             font.Dispose();
