@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace TalsaTro
 {
-    // The members of Form1 that its first part calls and does not hold.
+    // Form1: the default collection, the first page of what is shown, and the drawing of the bookshelf's items.
     public partial class Form1
     {
         private const String DefaultCollectionFile = "TalsaTro.db";
