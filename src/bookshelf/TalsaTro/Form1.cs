@@ -2035,9 +2035,9 @@ namespace TalsaTro
 
                 // load images in list1 imagelist
                 Image img = null;
-                if (!(this._currentCollection.CollectionDataSet.Tables["book collection"].Rows[rowIndex][12] is DBNull))
+                if (!(drbc[rowIndex][12] is DBNull))
                 {
-                    MemoryStream stream = new MemoryStream((byte[])(this._currentCollection.CollectionDataSet.Tables["book collection"].Rows[rowIndex][12]));
+                    MemoryStream stream = new MemoryStream((byte[])(drbc[rowIndex][12]));
                     img = System.Drawing.Image.FromStream(stream);
                 }
                 if (img == null) { img = imageList1.Images["cover2.jpg"]; }
