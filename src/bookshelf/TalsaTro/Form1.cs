@@ -2552,26 +2552,26 @@ namespace TalsaTro
                                 }
                                 if (String.Compare(cc.AddNewBookToDatabase(sortcol), "-1") == 0)
                                 {
-                                    ws.Close();
+                                    ws.Dispose();
                                     return -2;
                                 }
                                 tot = tot - 1;
                             }
                             else
                             {
-                                ws.Close();
+                                ws.Dispose();
                                 return -1;
                             }
                         }
                         else
                         {
-                            ws.Close();
+                            ws.Dispose();
                             return 0;
                         }
                     } while (tot > 0);
 
                 }
-                ws.Close();
+                ws.Dispose();
                 MessageBox.Show("Selected books successfully copied to the destination collection");
                 res = 10;
             }
